@@ -1,0 +1,48 @@
+using UnityEngine;
+
+namespace QuasaZa
+{
+    public class ButtonSceneControl : MonoBehaviour
+    {
+        /// <summary>
+        /// Points to the last instance awakened. If the scene has several, only that one is
+        /// reachable here.
+        /// </summary>
+        public static ButtonSceneControl instance;//单例
+
+        private bool IsHandleOn;
+
+        public string ClassIndex;
+
+        void Awake()
+        {
+            instance = this;
+            // Starts as hovered, before any mouse enter or exit.
+            IsHandleOn = true;
+        }
+
+        //检测到被鼠标选中的时候
+        void OnMouseEnter()
+        {
+            IsHandleOn = true;
+        }
+
+        //检测到鼠标不再选中时候
+        void OnMouseExit()
+        {
+            IsHandleOn = false;
+        }
+
+        void Update()
+        {
+
+        }
+
+        public void EnterClass()
+        {
+
+        }
+
+
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Vuforia
+{
+	/// <summary>
+	/// A concrete subclass so the component can be attached. All behaviour comes from the base
+	/// class.
+	/// </summary>
+	public class BackgroundPlaneBehaviour : BackgroundPlaneAbstractBehaviour
+	{
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Vuforia
+{
+	/// <summary>
+	/// A concrete subclass so the component can be attached. All behaviour comes from the base
+	/// class.
+	/// </summary>
+	public class CylinderTargetBehaviour : CylinderTargetAbstractBehaviour
+	{
+	}
+}
