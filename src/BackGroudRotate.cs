@@ -28,15 +28,13 @@ public class BackGroudRotate : MonoBehaviour
             switch (rotateType)
             {
                 case RotateType.rotateX:
-                    // The two other arguments are quaternion components, not angles, so they add
-                    // small extra turns on the other axes rather than holding them at zero.
-                    this.gameObject.transform.Rotate(rotateSpeed * Time.deltaTime, this.gameObject.transform.rotation.y, this.gameObject.transform.rotation.z);
+                    this.gameObject.transform.Rotate(rotateSpeed * Time.deltaTime, 0, 0);
                     break;
                 case RotateType.rotateY:
-                    this.gameObject.transform.Rotate(this.gameObject.transform.rotation.x, rotateSpeed * Time.deltaTime, this.gameObject.transform.rotation.z);
+                    this.gameObject.transform.Rotate(0, rotateSpeed * Time.deltaTime, 0);
                     break;
                 case RotateType.rotateZ:
-                    this.gameObject.transform.Rotate(this.gameObject.transform.rotation.x, this.gameObject.transform.rotation.y, rotateSpeed * Time.deltaTime);
+                    this.gameObject.transform.Rotate(0, 0, rotateSpeed * Time.deltaTime);
                     break;
             }
 

@@ -17,8 +17,7 @@ namespace QuasaZa
         void Awake()
         {
             instance = this;
-            // Starts as hovered, before any mouse enter or exit.
-            IsHandleOn = true;
+            IsHandleOn = false;
         }
 
         //检测到被鼠标选中的时候
@@ -35,12 +34,15 @@ namespace QuasaZa
 
         void Update()
         {
-
+            EnterClass();
         }
 
         public void EnterClass()
         {
-
+            if (IsHandleOn && Input.GetMouseButtonDown(0))
+            {
+                ClassesManager.Instance.StartCoroutine(ClassesManager.Instance.IEnterClassScene(ClassIndex));
+            }
         }
 
 

@@ -81,6 +81,7 @@ namespace QuasaZa
                 CharacterBase character = new CharacterBase();
                 character.uid = uid;
                 character.name = name;
+                character.identity = CommonUtile.String2Identity(identity);
                 //设置本人角色
                 if (uid == deviceId)
                 {
@@ -118,6 +119,8 @@ namespace QuasaZa
         /// <param name="uid"></param>
         public bool UpdateCharacter(string uid, string identity, string name)
         {
+            characters[uid].name = name;
+            characters[uid].identity = CommonUtile.String2Identity(identity);
             return true;
         }
 

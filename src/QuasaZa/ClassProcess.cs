@@ -55,6 +55,7 @@ namespace QuasaZa
         {
             if (UserManager.Instance.identity == Identity.Teacher || UserManager.Instance.identity == Identity.Offline)
             {
+                ClassesManager.Instance.StartCoroutine(ClassesManager.Instance.IEnterClassScene(""));
             }
         }
         /// <summary>
@@ -71,6 +72,7 @@ namespace QuasaZa
             }
             if (playe != null)
             {
+                playe.transform.localRotation = Quaternion.identity;
             }
         }
         /// <summary>
@@ -80,9 +82,7 @@ namespace QuasaZa
         /// <returns></returns>
         public IEnumerator BlinkEye(float waitTime = 2)
         {
-            // This looks up a differently cased name than the other methods, and GameObject.Find
-            // matches names exactly.
-            GameObject obj = GameObject.Find("playe");
+            GameObject obj = GameObject.Find("Playe");
             if (obj != null)
             {
                 obj = obj.GetComponent<ChangeCamera>().mainBlinkEyes;

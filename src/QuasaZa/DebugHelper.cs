@@ -30,6 +30,7 @@ namespace QuasaZa
             {
                 sb.Append(msg[i]);
             }
+            Debug.LogError(sb.ToString());
         }
         [System.Diagnostics.Conditional("UNITY_EDITOR")]
         public static void LogFormat(string format, params string[] msg)

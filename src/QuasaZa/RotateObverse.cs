@@ -30,26 +30,22 @@ namespace QuasaZa
                 switch (rotateaxis)
                 {
                     case RotateAxis.rotateObverseX:
-                        // Rotate takes Euler degrees, but the other two arguments are quaternion
-                        // components, not angles. For an unrotated object they are 0, so only the
-                        // chosen axis moves; once the object is rotated, small extra turns about
-                        // the other axes are added every frame.
-                        gameObject.transform.Rotate(rotateSpeed * Time.deltaTime, gameObject.transform.rotation.y, gameObject.transform.rotation.z);
+                        gameObject.transform.Rotate(rotateSpeed * Time.deltaTime, 0, 0);
                         break;
                     case RotateAxis.rotateObverseY:
-                        gameObject.transform.Rotate(gameObject.transform.rotation.x, rotateSpeed * Time.deltaTime,gameObject.transform.rotation.z);
+                        gameObject.transform.Rotate(0, rotateSpeed * Time.deltaTime, 0);
                         break;
                     case RotateAxis.rotateObverseZ:
-                        gameObject.transform.Rotate(gameObject.transform.rotation.x, gameObject.transform.rotation.y, rotateSpeed * Time.deltaTime);
+                        gameObject.transform.Rotate(0, 0, rotateSpeed * Time.deltaTime);
                         break;
                     case RotateAxis.rotateVersoX:
-                        gameObject.transform.Rotate(-rotateSpeed * Time.deltaTime, gameObject.transform.rotation.y, gameObject.transform.rotation.z);
+                        gameObject.transform.Rotate(-rotateSpeed * Time.deltaTime, 0, 0);
                         break;
                     case RotateAxis.rotateVersoY:
-                        gameObject.transform.Rotate(gameObject.transform.rotation.x, -rotateSpeed * Time.deltaTime, gameObject.transform.rotation.z);
+                        gameObject.transform.Rotate(0, -rotateSpeed * Time.deltaTime, 0);
                         break;
                     case RotateAxis.rotateVersoZ:
-                        gameObject.transform.Rotate(gameObject.transform.rotation.x, gameObject.transform.rotation.y, -rotateSpeed * Time.deltaTime);
+                        gameObject.transform.Rotate(0, 0, -rotateSpeed * Time.deltaTime);
                         break;
                     default:
                         break;

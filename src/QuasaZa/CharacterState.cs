@@ -1,0 +1,11 @@
+namespace QuasaZa
+{
+    /// <summary>
+    /// 角色状态
+    /// </summary>
+    public enum CharacterState
+    {
+        Waiting,
+        Ready
+    }
+}
