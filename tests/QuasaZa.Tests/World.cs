@@ -19,6 +19,18 @@ public abstract class World
         Engine.Play("Test");
     }
 
+    /// <summary>Asserts two rotations are the same, to within a few hundredths of a degree.</summary>
+    protected static void SameRotation(Quaternion expected, Quaternion actual)
+    {
+        Assert.True(Math.Abs(expected.x * actual.x + expected.y * actual.y + expected.z * actual.z + expected.w * actual.w) > 0.99999f);
+    }
+
+    /// <summary>An angle read back in [0, 360) as one in (-180, 180].</summary>
+    protected static float Signed(float angle)
+    {
+        return angle > 180 ? angle - 360 : angle;
+    }
+
     protected static T Add<T>(string name, GameObject parent = null) where T : Component
     {
         return Scenes.Make(name, parent).AddComponent<T>();
