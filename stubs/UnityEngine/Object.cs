@@ -265,11 +265,6 @@ namespace UnityEngine
             get { return parent == null ? localPosition : parent.localToWorldMatrix.MultiplyPoint3x4(localPosition); }
         }
 
-        public Quaternion rotation
-        {
-            get { return parent == null ? localRotation : parent.rotation * localRotation; }
-        }
-
         public Vector3 lossyScale
         {
             get { return parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale); }

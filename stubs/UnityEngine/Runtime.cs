@@ -8,7 +8,7 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved }
 
     public struct Touch
     {
@@ -67,7 +67,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return 0.02f; } }
-        public static float fixedDeltaTime { get { return 0.02f; } }
         public static float time { get; internal set; }
     }
 
@@ -212,7 +211,7 @@ namespace UnityEngine
                 if (enter <= exit && enter < nearest)
                 {
                     nearest = enter;
-                    hitInfo = new RaycastHit { transform = go.transform, distance = enter };
+                    hitInfo = new RaycastHit { transform = go.transform };
                 }
             }
             return hitInfo.transform != null;
@@ -276,7 +275,7 @@ namespace UnityEngine
         {
             try
             {
-                bytes = Read(url);
+                Read(url);
                 assetBundle = new AssetBundle { name = Path.GetFileName(url) };
             }
             catch (Exception e)
@@ -285,7 +284,6 @@ namespace UnityEngine
             }
         }
 
-        public byte[] bytes { get; }
         public string error { get; }
         public AssetBundle assetBundle { get; }
         public bool isDone { get { return true; } }
