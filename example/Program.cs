@@ -19,16 +19,17 @@ static class Program
         Scenes.Point(GameObject.Find("ClassButton"));
         Input.PressMouseButton(0);
         RunUntil("720301");
-        Console.WriteLine("Click the class button: scene " + SceneManager.GetActiveScene().name + ", " + Shows());
+        Class720301 course = (Class720301)UnityEngine.Object.FindObjectOfType(typeof(Class720301));
+        Console.WriteLine("Click the class button: scene " + SceneManager.GetActiveScene().name + ", " + Shows(course));
         foreach (string tip in new[] { "tip1", "tip4", "tip2", "tip5", "tip14", "tip2", "tip3", "tip16", "resetcamera" })
         {
             Scenes.Point(GameObject.Find(tip));
-            ((Class720301)UnityEngine.Object.FindObjectOfType(typeof(Class720301))).OnBtn();
+            course.OnBtn();
             Engine.Frame();
-            Console.WriteLine("Tap " + tip + ": scene " + SceneManager.GetActiveScene().name + ", " + Shows());
+            Console.WriteLine("Tap " + tip + ": scene " + SceneManager.GetActiveScene().name + ", " + Shows(course));
         }
         Scenes.Point(GameObject.Find("home"));
-        ((Class720301)UnityEngine.Object.FindObjectOfType(typeof(Class720301))).OnBtn();
+        course.OnBtn();
         RunUntil("Begin");
         Console.WriteLine("Tap home: scene " + SceneManager.GetActiveScene().name);
     }
@@ -41,9 +42,8 @@ static class Program
     }
 
     /// <summary>What the course shows: the indices of the active entries of each list.</summary>
-    static string Shows()
+    static string Shows(Class720301 course)
     {
-        Class720301 course = (Class720301)UnityEngine.Object.FindObjectOfType(typeof(Class720301));
         Func<GameObject[], string> on = list => "[" + string.Join(",", Enumerable.Range(0, list.Length).Where(i => list[i].activeSelf)) + "]";
         return "chapter " + on(course.ClassStep) + ", explain " + on(course.ExplainUI) + ", audio " + on(course.AudioUI)
             + ", models " + on(course.ActiveObjects) + ", lights " + on(course.Lights);
