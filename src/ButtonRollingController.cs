@@ -31,6 +31,8 @@ public class ButtonRollingController : MonoBehaviour
 
     public void StartTween(float times)
     {
+        StopAllCoroutines();
+        timeControl = 0;
         DelayTime = times;
         StartCoroutine(RollingManager(DelayTime));
     }

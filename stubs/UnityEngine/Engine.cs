@@ -249,7 +249,7 @@ namespace UnityEngine
             obj.destroyed = true;
         }
 
-        static void StopCoroutines(MonoBehaviour b)
+        internal static void StopCoroutines(MonoBehaviour b)
         {
             foreach (Coroutine c in coroutines.FindAll(c => c.owner == b))
                 c.done = true;

@@ -52,12 +52,6 @@ namespace UnityEngine.Events
         {
             listeners.Add(call);
         }
-
-        public void Invoke()
-        {
-            foreach (UnityAction call in listeners.ToArray())
-                call();
-        }
     }
 }
 

@@ -178,7 +178,6 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = new Vector3(1, 1, 1);
     }
 
@@ -194,7 +193,7 @@ namespace UnityEngine
                 BoxCollider box = go.GetComponent<BoxCollider>();
                 if (box == null || !go.activeInHierarchy)
                     continue;
-                Vector3 c = go.transform.position + box.center, s = Vector3.Scale(box.size, go.transform.lossyScale);
+                Vector3 c = go.transform.position, s = Vector3.Scale(box.size, go.transform.lossyScale);
                 float enter = 0, exit = float.MaxValue;
                 for (int i = 0; i < 3; i++)
                 {

@@ -93,14 +93,19 @@ public class EffectsTests : World
             roll = Add<ButtonRollingController>("Button");
             roll.DelayTime = 0.5f;
             later = Add<ButtonRollingController>("Later");
-            later.DelayTime = 100;
+            later.DelayTime = 0.3f;
         });
         Engine.Frame();
         Assert.Equal(10, roll.transform.localEulerAngles.x, 2);
         later.StartTween(0.2f);
         Engine.Run(0.5f);
         Assert.InRange(roll.transform.localEulerAngles.x, 60, 75);
-        Assert.InRange(later.transform.localEulerAngles.x, 20, 70);
+        Assert.InRange(later.transform.localEulerAngles.x, 38, 45);
+        Engine.Run(0.8f);
+        Assert.Equal(0, Signed(roll.transform.localEulerAngles.x), 2);
+        roll.StartTween(0.2f);
+        Engine.Run(0.3f);
+        Assert.InRange(roll.transform.localEulerAngles.x, 60, 75);
         Engine.Run(0.8f);
         Assert.Equal(0, Signed(roll.transform.localEulerAngles.x), 2);
     }
