@@ -18,33 +18,24 @@ static class Program
             + ", camera " + Camera.main.name + ", skybox " + RenderSettings.skybox.name + ", lobby " + (GameObject.Find("LobbyTeacherUI") != null ? "teacher" : "student"));
         Scenes.Point(GameObject.Find("ClassButton"));
         Input.PressMouseButton(0);
-        RunUntil("720301");
+        Scenes.RunUntil("720301");
         Class720301 course = (Class720301)UnityEngine.Object.FindObjectOfType(typeof(Class720301));
         Console.WriteLine("Click the class button: scene " + SceneManager.GetActiveScene().name + ", " + Shows(course));
         foreach (string tip in new[] { "tip1", "tip4", "tip2", "tip5", "tip14", "tip2", "tip3", "tip16", "resetcamera" })
         {
-            Scenes.Point(GameObject.Find(tip));
-            course.OnBtn();
+            Scenes.Tap(course, tip);
             Engine.Frame();
             Console.WriteLine("Tap " + tip + ": scene " + SceneManager.GetActiveScene().name + ", " + Shows(course));
         }
-        Scenes.Point(GameObject.Find("home"));
-        course.OnBtn();
-        RunUntil("Begin");
+        Scenes.Tap(course, "home");
+        Scenes.RunUntil("Begin");
         Console.WriteLine("Tap home: scene " + SceneManager.GetActiveScene().name);
-    }
-
-    static void RunUntil(string scene)
-    {
-        for (int i = 0; i < 500 && SceneManager.GetActiveScene().name != scene; i++)
-            Engine.Frame();
-        Engine.Frame();
     }
 
     /// <summary>What the course shows: the indices of the active entries of each list.</summary>
     static string Shows(Class720301 course)
     {
-        Func<GameObject[], string> on = list => "[" + string.Join(",", Enumerable.Range(0, list.Length).Where(i => list[i].activeSelf)) + "]";
+        Func<GameObject[], string> on = list => "[" + string.Join(",", Scenes.Shown(list)) + "]";
         return "chapter " + on(course.ClassStep) + ", explain " + on(course.ExplainUI) + ", audio " + on(course.AudioUI)
             + ", models " + on(course.ActiveObjects) + ", lights " + on(course.Lights);
     }

@@ -1,8 +1,10 @@
 // The two scenes of the walk, built in code as the scene files would hold them: only the
-// objects and fields that the scripts look up, named and tagged as they look them up.
+// objects and fields that the scripts look up, named and tagged as they look them up; and the
+// pointer, taps and frames that the walk and the tests drive them with.
 using System.Linq;
 using QuasaZa;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static class Scenes
@@ -47,6 +49,27 @@ public static class Scenes
     {
         Vector3 p = go.transform.position;
         Input.mousePosition = new Vector3(Screen.width / 2f + p.x, Screen.height / 2f + p.y, 0);
+    }
+
+    /// <summary>Taps a tip of the course: the pointer on it, then the course's tap handler.</summary>
+    public static void Tap(Class720301 course, string tip)
+    {
+        Point(GameObject.Find(tip));
+        course.OnBtn();
+    }
+
+    /// <summary>Runs frames until the scene is active, then one more so that its scripts have started.</summary>
+    public static void RunUntil(string scene)
+    {
+        for (int i = 0; i < 500 && SceneManager.GetActiveScene().name != scene; i++)
+            Engine.Frame();
+        Engine.Frame();
+    }
+
+    /// <summary>The indices of a list's active entries.</summary>
+    public static int[] Shown(GameObject[] list)
+    {
+        return Enumerable.Range(0, list.Length).Where(i => list[i].activeSelf).ToArray();
     }
 
     static GameObject Camera(string name, GameObject parent)

@@ -4,18 +4,13 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class LobbyTests : World
 {
     static T Find<T>() where T : Object
     {
         return (T)Object.FindObjectOfType(typeof(T));
-    }
-
-    static void RunUntil(string scene)
-    {
-        for (int i = 0; i < 200 && SceneManager.GetActiveScene().name != scene; i++)
-            Engine.Frame();
     }
 
     [Theory]
@@ -98,17 +93,6 @@ public class LobbyTests : World
         Engine.Play("720301");
         Engine.Frame();
         return Find<Class720301>();
-    }
-
-    static void Tap(Class720301 course, string tip)
-    {
-        Scenes.Point(GameObject.Find(tip));
-        course.OnBtn();
-    }
-
-    static int[] Shown(GameObject[] list)
-    {
-        return Enumerable.Range(0, list.Length).Where(i => list[i].activeSelf).ToArray();
     }
 
     [Theory]
