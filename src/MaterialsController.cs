@@ -61,8 +61,7 @@ public class MaterialsController
                     }
                     else
                     {
-                        // If an original slot is null, this line throws.
-                        if (originalMaterials[i].HasProperty("_MainTex"))
+                        if (originalMaterials[i] != null && originalMaterials[i].HasProperty("_MainTex"))
                         {
                             Texture maintext = originalMaterials[i].GetTexture("_MainTex");
                             if (maintext != null)
@@ -78,7 +77,7 @@ public class MaterialsController
                     }
                     else
                     {
-                        if (originalMaterials[i].HasProperty("_BumpMap"))
+                        if (originalMaterials[i] != null && originalMaterials[i].HasProperty("_BumpMap"))
                         {
                             Texture maintext = originalMaterials[i].GetTexture("_BumpMap");
                             if (maintext != null)
@@ -131,9 +130,13 @@ public class MaterialsController
             foreach (Material material in renderer.sharedMaterials)
             {
                 //清除需要的材质
-                if (material.name != materialName)
+                if (material == null || material.name != materialName)
                 {
                     materialList.Add(material);
+                }
+                else
+                {
+                    Object.Destroy(material);
                 }
             }
 
@@ -158,7 +161,7 @@ public class MaterialsController
         foreach (Material material in materials)
         {
             //有该材质
-            if (material.name == materialName)
+            if (material != null && material.name == materialName)
                 return material;
         }
         return null;

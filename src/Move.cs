@@ -40,7 +40,8 @@ public class Move : MonoBehaviour {
             {
                 rotatePosX = startPosX - Input.mousePosition.x;
                 rotatePosY = startPosY - Input.mousePosition.y;
-                transform.localEulerAngles += new Vector3(rotatePosY * speed, 0f, rotatePosX * speed);
+                if (Input.touchCount == 1)
+                    transform.localEulerAngles += new Vector3(rotatePosY * speed, 0f, rotatePosX * speed);
 
                 // Store this frame's position so the next move adds only the new change.
                 startPosX = Input.mousePosition.x;

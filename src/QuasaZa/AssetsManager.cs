@@ -14,7 +14,7 @@ namespace QuasaZa
 #if UNITY_ANDROID && !UNITY_EDITOR
         "jar:file://" + Application.dataPath + "!/assets/";
 #else
-        "jar:file://" + Application.dataPath + "!/assets/";
+        "file://" + Application.dataPath + "/StreamingAssets/";
 #endif
         /// <summary>
         /// 加载scene，类的名称为
@@ -29,7 +29,12 @@ namespace QuasaZa
             WWW www = WWW.LoadFromCacheOrDownload(path, 1);
             yield return www;
             AssetBundle ab = www.assetBundle;
+            www.Dispose();
             SceneManager.LoadScene(className);
+            // The bundle is freed once the scene has loaded; nothing runs on if this object goes
+            // with the old scene.
+            yield return null;
+            ab.Unload(false);
         }
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace QuasaZa
 {
-    public class CharacterBase : MonoBehaviour
+    public class CharacterBase
     {
         /// <summary>
         /// 状态（老师：演示、修改 学生：一直）

@@ -179,6 +179,7 @@ namespace QuasaZa
                     HideAudioUI();
                     break;
                 case 1001:
+                    HideAudioUI();
                     ExplainUI[0].SetActive(true);
                     AudioUI[0].SetActive(true);
                     ClickUI[3].SetActive(true);
@@ -298,6 +299,7 @@ namespace QuasaZa
                     break;
                 case 3000:
                     ClickUI[5].SetActive(true);
+                    HideAudioUI();
                     AudioUI[1].SetActive(false);
                     AudioUI[0].SetActive(false);
                     AudioUI[2].SetActive(false);
@@ -309,6 +311,7 @@ namespace QuasaZa
                     break;
                 case 3001:
                     ClickUI[5].SetActive(true);
+                    HideAudioUI();
                     AudioUI[3].SetActive(true);
                     AudioUI[0].SetActive(false);
                     AudioUI[1].SetActive(false);
@@ -317,6 +320,7 @@ namespace QuasaZa
                     break;
                 case 3002:
                     ClickUI[5].SetActive(true);
+                    HideAudioUI();
                     AudioUI[4].SetActive(true);
                     AudioUI[0].SetActive(false);
                     AudioUI[1].SetActive(false);

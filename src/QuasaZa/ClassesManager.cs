@@ -128,12 +128,15 @@ namespace QuasaZa
             string LocalPath = "jar:file://" + Application.dataPath + "!/assets/";
             string filePath = LocalPath + classIndex + ".unity3d";
             this.download = new WWW(filePath);
+            yield return this.download;
             if (download.error != null)
             {
+                download.Dispose();
+                yield break;
             }
-            yield return this.download.isDone;
             AssetBundleRef abRef = new AssetBundleRef(classIndex);
             abRef.assetBundle = this.download.assetBundle;
+            this.download.Dispose();
             // Add throws if the same class is downloaded twice without being unloaded first.
             dictAssetBundleRefs.Add(classIndex, abRef);
         }

@@ -32,7 +32,7 @@ namespace QuasaZa
                 }
                 if (tf.GetComponent<BoxCollider>() != null)
                 {
-                    tf.GetComponent<BoxCollider>().size = new Vector2(tf.GetComponent<BoxCollider>().size.x * screenSize.x, tf.GetComponent<BoxCollider>().size.y * screenSize.y);
+                    tf.GetComponent<BoxCollider>().size = new Vector3(tf.GetComponent<BoxCollider>().size.x * screenSize.x, tf.GetComponent<BoxCollider>().size.y * screenSize.y, tf.GetComponent<BoxCollider>().size.z);
                 }
 
                 if (tf.GetComponent<UnityEngine.UI.Text>() != null)

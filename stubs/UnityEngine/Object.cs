@@ -17,9 +17,10 @@ namespace UnityEngine
             set { if (this is Component c && c.gameObject != null) c.gameObject.name = value; else objectName = value; }
         }
 
+        /// <summary>A component made with new, on no object, reads as null, as in Unity.</summary>
         static bool Alive(Object o)
         {
-            return !ReferenceEquals(o, null) && !o.destroyed;
+            return !ReferenceEquals(o, null) && !o.destroyed && !(o is Component c && ReferenceEquals(c.gameObject, null));
         }
 
         public static implicit operator bool(Object o)

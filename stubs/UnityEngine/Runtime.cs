@@ -287,6 +287,11 @@ namespace UnityEngine
         public AssetBundle assetBundle { get; }
         public bool isDone { get { return true; } }
 
+        /// <summary>The bytes read are not kept here, so there is nothing to free.</summary>
+        public void Dispose()
+        {
+        }
+
         public static WWW LoadFromCacheOrDownload(string url, int version)
         {
             return new WWW(url);

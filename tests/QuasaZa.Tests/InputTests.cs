@@ -84,18 +84,19 @@ public class InputTests : World
         Load(() => move = Add<Move>("Model"));
         Input.SetTouches(Finger(TouchPhase.Began, 0, 0), Finger(TouchPhase.Began, 100, 0));
         Engine.Frame();
-        Input.SetTouches(Finger(TouchPhase.Moved, 0, 0), Finger(TouchPhase.Moved, 200, 0));
+        Input.SetTouches(Finger(TouchPhase.Moved, -20, 0), Finger(TouchPhase.Moved, 180, 0));
         Engine.Frame();
         Assert.Equal(1.5f, move.transform.localScale.x, 3);
+        Assert.Equal(0, Signed(move.transform.localEulerAngles.z), 3);
         for (int i = 1; i <= 40; i++)
         {
-            Input.SetTouches(Finger(TouchPhase.Moved, 0, 0), Finger(TouchPhase.Moved, 200 + 100 * i, 0));
+            Input.SetTouches(Finger(TouchPhase.Moved, -20, 0), Finger(TouchPhase.Moved, 180 + 100 * i, 0));
             Engine.Frame();
         }
         Assert.InRange(move.transform.localScale.x, 2.9f, 3f);
         for (int i = 1; i <= 200; i++)
         {
-            Input.SetTouches(Finger(TouchPhase.Moved, 0, 0), Finger(TouchPhase.Moved, 4200 - 10 * i, 0));
+            Input.SetTouches(Finger(TouchPhase.Moved, -20, 0), Finger(TouchPhase.Moved, 4180 - 10 * i, 0));
             Engine.Frame();
         }
         Assert.InRange(move.transform.localScale.x, 0.3f, 0.5f);

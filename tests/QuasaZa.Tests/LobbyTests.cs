@@ -130,9 +130,17 @@ public class LobbyTests : World
         Tap(course, "tip3");
         Assert.Equal(new[] { 2 }, Shown(course.ClassStep));
         Assert.Empty(Shown(course.Lights));
+        Assert.Empty(Shown(course.AudioUI));
         Tap(course, "tip16");
         Assert.Contains(4, Shown(course.AudioUI));
         Assert.Equal(new[] { 0, 1, 5 }, Shown(course.ClickUI));
+        foreach ((int stage, int prompt) in new[] { (3002, 4), (3001, 3), (1001, 0) })
+        {
+            Tap(course, "tip2");
+            Tap(course, "tip8");
+            course.DoStep(stage);
+            Assert.Equal(new[] { prompt }, Shown(course.AudioUI));
+        }
     }
 
     [Fact]

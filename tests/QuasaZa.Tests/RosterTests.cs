@@ -42,6 +42,7 @@ public class RosterTests : World
         Assert.Equal("Anna", roster.characters["u1"].name);
         Assert.Equal(Identity.Master, roster.characters["u1"].identity);
         Assert.Same(roster.characters[roster.deviceId], roster.me);
+        Assert.True(roster.me != null);
         Assert.Equal(Identity.Master, roster.me.identity);
         Engine.Frame();
         Assert.Equal("2", shown.text);
