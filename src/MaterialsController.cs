@@ -79,9 +79,9 @@ public class MaterialsController
                     {
                         if (originalMaterials[i] != null && originalMaterials[i].HasProperty("_BumpMap"))
                         {
-                            Texture maintext = originalMaterials[i].GetTexture("_BumpMap");
-                            if (maintext != null)
-                                material.SetTexture("_BumpMap", maintext);
+                            Texture bumpMap = originalMaterials[i].GetTexture("_BumpMap");
+                            if (bumpMap != null)
+                                material.SetTexture("_BumpMap", bumpMap);
                         }
                     }
                 }

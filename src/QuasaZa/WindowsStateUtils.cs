@@ -22,8 +22,8 @@ namespace QuasaZa
         public void SetWindowMax()
         {
             IntPtr hwnd = User32API.GetCurrentWindowHandle();
-            int showWindowMinimumType = 3; //参数1隐藏窗口  参数2最小化窗口  参数3最大化窗口  参数4回复小化的窗口
-            ShowWindow(hwnd, showWindowMinimumType);
+            int showWindowMaximumType = 3; //参数1隐藏窗口  参数2最小化窗口  参数3最大化窗口  参数4回复小化的窗口
+            ShowWindow(hwnd, showWindowMaximumType);
         }
     }
 }
