@@ -40,13 +40,13 @@ public class TouchTest : MonoBehaviour {
             //点击了UI
             if (gameObj.transform.tag.Equals("UI"))
             {
-                i++;
+                hitCount++;
                 Debug.Log("OK");
-                text.text = i+"";
+                text.text = hitCount+"";
             }
             Debug.Log("O");
         }
     }
 
-    private int i = 0;
+    private int hitCount = 0;
 }

@@ -36,12 +36,12 @@ namespace QuasaZa
 
         void OnGUI()
         {
-            GUIStyle bb = new GUIStyle();
-            bb.normal.background = null;    //这是设置背景填充的  
-            bb.normal.textColor = new Color(1.0f, 0.5f, 0.0f);   //设置字体颜色的  
-            bb.fontSize = 12;       //当然，这是字体大小  
+            GUIStyle style = new GUIStyle();
+            style.normal.background = null;    //这是设置背景填充的  
+            style.normal.textColor = new Color(1.0f, 0.5f, 0.0f);   //设置字体颜色的  
+            style.fontSize = 12;       //当然，这是字体大小  
             // Shows the raw float at the top left, without rounding.
-            GUI.Label(new Rect(0, 0, 200, 200), "" + _showFPS, bb);
+            GUI.Label(new Rect(0, 0, 200, 200), "" + _showFPS, style);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace QuasaZa
     {
         private GameObject go;
         private Color color;    //  颜色
-        private float i = 0;
+        private float timer = 0;
 
         // Use this for initialization
         void Start()
@@ -22,22 +22,22 @@ namespace QuasaZa
         // Update is called once per frame
         void Update()
         {
-            i += Time.deltaTime;
+            timer += Time.deltaTime;
             // At exactly 0.5 or 1.0 no branch matches, so the alpha keeps its previous value for
             // that frame.
-            if (i < 0.5)
+            if (timer < 0.5)
             {
                 color.a = 1;
             }
-            else if (0.5 < i && i < 1)
+            else if (0.5 < timer && timer < 1)
             {
                 color.a = 0;
             }
-            else if (i > 1)
+            else if (timer > 1)
             {
                 // Resets to zero rather than subtracting 1, so any overshoot past one second is
                 // dropped.
-                i = 0; ;
+                timer = 0;
             }
             gameObject.GetComponent<Image>().color = color;
         }
