@@ -76,12 +76,11 @@ namespace QuasaZa
         /// <param name="tran"></param>
         public void initBlink(string sName, Transform tran)
         {
-            Transform BlinkTran = tran;
             // Runs before the null check, so tran must not be null here.
-            Transform PanelTran = tran.transform.Find("Panel");
-            if (BlinkTran != null || PanelTran != null)
+            Transform PanelTran = tran.Find("Panel");
+            if (tran != null || PanelTran != null)
             {
-                BlinkTran.gameObject.SetActive(true);
+                tran.gameObject.SetActive(true);
                 if (PanelTran != null)
                 {
                     PanelTran.gameObject.SetActive(true);
@@ -97,7 +96,7 @@ namespace QuasaZa
             }
             // For "_Begin", progress and text go back to empty. Otherwise only the spinner speed
             // is set.
-            Transform loadingTran = tran.transform.Find("Panel/loading/vica");
+            Transform loadingTran = tran.Find("Panel/loading/vica");
             if (loadingTran != null)
             {
                 if (sName.Equals("_Begin"))
